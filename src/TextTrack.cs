@@ -288,7 +288,7 @@ namespace MelmeNo
 
         public void SaveToFile(string FilePathStr, string FileName)
         {
-            base.SaveToFile();
+            base.SaveToFile(Path.Combine(FilePathStr, FileName));
         }
 
         public override void ShowData()

@@ -1,0 +1,38 @@
+using System.Data;
+using Xunit;
+
+namespace MelmeNo.Tests
+{
+    public class BreakTests
+    {
+        static TextTrack BreakTrack(object[] sections, params object[] rows)
+        {
+            TextTrack track = Tracks.Create(TextTrack.MemoShowStyle.Segment, rows);
+            track.TrackBody.TopDepth = 0;
+            track.ContinueDrawed = false;
+            track.LoadBreakData(Tracks.Table("BreakData", sections));
+            return track;
+        }
+
+        [Fact]
+        public void GetBreakPointsCompressesOnlyGapsReachingBreakStandard()
+        {
+            TextTrack track = BreakTrack(new object[] { 0.0, 100.0, 150.0, 200.0, 210.0, 300.0 });
+            DataTable points = track.GetBreakPoints();
+            Assert.Equal(1, points.Rows.Count);        //200-210不足BreakStandard
+            Assert.Equal(105f, points.Rows[0]["DJSD1"]);
+            Assert.Equal(145f, points.Rows[0]["DJSD2"]);
+            Assert.Equal(40f, points.Rows[0]["GAP"]);
+        }
+
+        [Fact]
+        public void DrawTableSplitsIntervalCrossingBreakStart()
+        {
+            TextTrack track = BreakTrack(new object[] { 0.0, 100.0, 150.0, 200.0 }, 90.0, 120.0, "SAND");
+            DataTable dt = track.DrawTable();
+            Assert.Equal(2, dt.Rows.Count);
+            Assert.Equal(new object[] { "90", "105", "SAND", System.DBNull.Value, System.DBNull.Value }, dt.Rows[0].ItemArray);
+            Assert.Equal(new object[] { "105", "106", System.DBNull.Value, System.DBNull.Value, 0f }, dt.Rows[1].ItemArray);
+        }
+    }
+}
