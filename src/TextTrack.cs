@@ -250,8 +250,7 @@ namespace MelmeNo
 
         #region 覆盖父类函数
         /// <summary>
-        /// Replaces the stored break rows. The old table is cleared first, and it may be the same
-        /// object that was passed in.
+        /// Replaces the stored break rows. The old table is cleared first when it is another table.
         /// </summary>
         public override bool LoadBreakData(DataTable breakData)
         {
@@ -260,7 +259,7 @@ namespace MelmeNo
             {
                 if (breakData != null)
                 {
-                    if (this.BreakData != null)
+                    if (this.BreakData != null && this.BreakData != breakData)
                         this.BreakData.Clear();
                     this.BreakData = breakData;
 
@@ -426,7 +425,7 @@ namespace MelmeNo
              float tempy2;
              Brush brush = this.TrackBrush;
              Font font = this.TrackFont;
-             int textSizeInPoint=(int)font.SizeInPoints;           //文字占点数
+             int textSizeInPoint=font.Height;           //文字行高（像素）
              StringFormat format = new StringFormat();
              switch (this.TextHorizontalAlignment)
              {
@@ -528,8 +527,8 @@ namespace MelmeNo
      #region 绘制文字
                      if (strText != null)
                      {
-                         // In point mode the text box sits just above the top depth, with a height
-                         // equal to the font size in points used as pixels.
+                         // In point mode the text box sits just above the top depth, one line of
+                         // the font high.
                          Rectangle rect = new Rectangle(0, Topy2 - textSizeInPoint, base.TrackBody.Width, textSizeInPoint);
                          g.DrawString(strText, font, brush, rect, format);  //写文字
                      }
@@ -812,6 +811,7 @@ namespace MelmeNo
                     XmlTextReader reader = new XmlTextReader(srd);
                     // A null XmlResolver stops the reader from fetching external entities or DTDs.
                     reader.XmlResolver = null;
+                    reader.WhitespaceHandling = WhitespaceHandling.None;
                     reader.Read();
                     reader.MoveToContent();
                     //存储数据
@@ -969,7 +969,7 @@ namespace MelmeNo
         /// </summary>
         public override void LoadDataFromClipboard()
         {
-            throw new Exception("The method or operation is not implemented.");
+            this.LoadData(Clipboard.GetText());
         }
 
         /// <summary>
@@ -1113,7 +1113,7 @@ namespace MelmeNo
             // Copies the track rows into a new table, splitting intervals at break starts and
             // tagging each copy with GAP (the depth shift to subtract) and FLAG (the break marker
             // offset). IndexField must hold two comma-separated depth column names, or strDepth[1]
-            // throws. With no break points the table comes back with columns only and no rows.
+            // throws. With no break points the rows are copied with no shift and no marker.
             string strIndexField = this.IndexField.ToString();
             string[] strDepth = strIndexField.Split(',');
             DataTable dt = new DataTable();
@@ -1239,6 +1239,17 @@ namespace MelmeNo
                                         // of 1.
                                         interval+=this.BreakInterval;
                                     }
+                                    else if (i == breaks.Rows.Count - 1 && currentDepth >= breakEnd)      //当前数据段在最后一个断点后
+                                    {
+                                        dr = dt.NewRow();
+                                        dr.BeginEdit();
+                                        dr[strDepth[0].ToString()] = currentDepth;
+                                        dr[strDepth[1].ToString()] = DownDepth;
+                                        dr["GAP"] = tempGap;
+                                        dr[Fields] = strValue;
+                                        dr.EndEdit();
+                                        dt.Rows.Add(dr);
+                                    }
                                 }
 
                             }
@@ -1275,6 +1286,11 @@ namespace MelmeNo
       #endregion
 
 
+            }
+            else
+            {
+                foreach (DataRow row in this.TrackData.Rows)
+                    dt.Rows.Add(row.ItemArray);
             }
 
             return dt;

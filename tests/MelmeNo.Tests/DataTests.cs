@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Threading.Tasks;
+using System.Windows.Forms;
 using QUARODEXPublic;
 using Xunit;
 
@@ -42,6 +44,29 @@ namespace MelmeNo.Tests
             Assert.Equal(new object[] { 1000.5, 3.0 }, track.TrackData.Rows[0].ItemArray);
             Assert.Equal(new object[] { 1001.0, 4.25 }, track.TrackData.Rows[1].ItemArray);
             Assert.False(track.LoadData(string.Empty));
+        }
+
+        [Fact]
+        public void LoadDataSkipsWhiteSpaceBetweenElements()
+        {
+            TextTrack track = Tracks.Create(TextTrack.MemoShowStyle.Point);
+            track.IndexField = "DEPTH";
+            track.Fields = "VALUE";
+            string data = "<DataString>\n  <DataRecord>\n    <IndexFiledValue>1000</IndexFiledValue>\n    <ValueFieldValue>3</ValueFieldValue>\n  </DataRecord>\n</DataString>";
+            Task<bool> load = Task.Run(() => track.LoadData(data));
+            Assert.True(load.Wait(5000) && load.Result);
+            Assert.Equal(1, track.TrackData.Rows.Count);
+        }
+
+        [Fact]
+        public void LoadDataFromClipboardLoadsClipboardText()
+        {
+            TextTrack track = Tracks.Create(TextTrack.MemoShowStyle.Point);
+            track.IndexField = "DEPTH";
+            track.Fields = "VALUE";
+            Clipboard.SetText("<DataString><DataRecord><IndexFiledValue>1000</IndexFiledValue><ValueFieldValue>3</ValueFieldValue></DataRecord></DataString>");
+            track.LoadDataFromClipboard();
+            Assert.Equal(new object[] { 1000.0, 3.0 }, track.TrackData.Rows[0].ItemArray);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using QUARODEXPublic;
 using Xunit;
 
@@ -42,6 +43,17 @@ namespace MelmeNo.Tests
             //1050-1070越出道底，不画
             int top2 = Tracks.Row(track, 1050);
             Assert.Equal(0, Tracks.Count(bmp, new Rectangle(0, top2 - line, bmp.Width, bmp.Height - top2 + line), Tracks.IsDark));
+        }
+
+        [Fact]
+        public void PointStyleLabelIsOneFontLineHigh()
+        {
+            TextTrack track = Tracks.Create(TextTrack.MemoShowStyle.Point, 1010.0, 1018.0, "Hg");
+            track.Initialize(string.Empty);
+            Bitmap bmp = Tracks.PaintBody(track);
+            int top = Tracks.Row(track, 1010), line = track.TrackFont.Height;
+            int[] inked = Enumerable.Range(top - line, line).Where(y => Tracks.Count(bmp, new Rectangle(0, y, bmp.Width, 1), Tracks.IsDark) > 0).ToArray();
+            Assert.True(inked.Last() - inked.First() + 1 > (int)track.TrackFont.SizeInPoints);
         }
 
         [Fact]
