@@ -11,7 +11,7 @@ namespace MelmeNo.Tests
             TextTrack track = Tracks.Create(TextTrack.MemoShowStyle.Segment, rows);
             track.TrackBody.TopDepth = 0;
             track.ContinueDrawed = false;
-            track.LoadBreakData(Tracks.Table("BreakData", sections));
+            track.LoadBreakData(Tracks.Table("BreakData", 2, sections));
             return track;
         }
 
@@ -39,7 +39,7 @@ namespace MelmeNo.Tests
         [Fact]
         public void LoadBreakDataTwiceWithSameTableKeepsRows()
         {
-            DataTable sections = Tracks.Table("BreakData", 0.0, 100.0, 150.0, 200.0);
+            DataTable sections = Tracks.Table("BreakData", 2, 0.0, 100.0, 150.0, 200.0);
             TextTrack track = BreakTrack(new object[] { });
             Assert.True(track.LoadBreakData(sections));
             Assert.True(track.LoadBreakData(sections));

@@ -89,7 +89,7 @@ namespace MelmeNo.Tests
         {
             TextTrack track = Tracks.Create(TextTrack.MemoShowStyle.Segment, 1002.0, 1008.0, "SAND", 1022.0, 1028.0, "SILT");
             track.ContinueDrawed = false;
-            track.LoadBreakData(Tracks.Table("BreakData", 1000.0, 1020.0, 1045.0, 1060.0));
+            track.LoadBreakData(Tracks.Table("BreakData", 2, 1000.0, 1020.0, 1045.0, 1060.0));
             track.Initialize(string.Empty);
             Bitmap bmp = Tracks.PaintBody(track);
 
@@ -117,7 +117,7 @@ namespace MelmeNo.Tests
             }
 
             track.ContinueDrawed = false;
-            track.LoadBreakData(Tracks.Table("BreakData", 1000.0, 1012.0, 1045.0, 1060.0));
+            track.LoadBreakData(Tracks.Table("BreakData", 2, 1000.0, 1012.0, 1045.0, 1060.0));
             track.LoadDemoData(0);
             Assert.Equal(2, track.TestTable.Rows.Count);      //上半段、断线标识
             Assert.Equal(1, track.TestTable1.Rows.Count);

@@ -24,7 +24,7 @@ namespace MelmeNo.Tests
             track.TrackScale = 500;
             track.TrackBody.TopDepth = 1000;
             track.TrackBody.BottomDepth = 1060;
-            track.TrackData = Table("TextData", rows);
+            track.TrackData = Table("TextData", 3, rows);
             Form form = new Form();
             form.ClientSize = new Size(200, 520);
             track.Dock = DockStyle.Fill;
@@ -34,14 +34,13 @@ namespace MelmeNo.Tests
         }
 
         /// <summary>
-        /// 表：DJSD1、DJSD2，每行两个深度，有文字时加TEXT列
+        /// 表：DJSD1、DJSD2，width为3时加TEXT列，rows逐行排列
         /// </summary>
-        public static DataTable Table(string name, params object[] rows)
+        public static DataTable Table(string name, int width, params object[] rows)
         {
             DataTable table = new DataTable(name);
             table.Columns.Add("DJSD1", typeof(double));
             table.Columns.Add("DJSD2", typeof(double));
-            int width = (name == "TextData") ? 3 : 2;
             if (width == 3)
                 table.Columns.Add("TEXT", typeof(string));
             for (int i = 0; i < rows.Length; i += width)
