@@ -405,8 +405,8 @@ namespace MelmeNo
         /// <param name="bottomDepth"></param>
         public void CreatePointTextTrack(ref Graphics g, double TopDepth, double bottomDepth)
         {
-             // EditData is replaced by TrackData on every paint, so edits assigned from the header
-             // dialog last only until the next paint.
+             // EditData is pointed at TrackData on every paint, so the header dialog edits
+             // TrackData itself.
              EditData = this.TrackData;
              int TopDepthPoit = 0;
              int BottomDepthPoint = 0;
@@ -480,10 +480,10 @@ namespace MelmeNo
                     
                      if (flag != null && flag != "")
                      {
-                        // FLAG also feeds totalInterval, so a row's Topy2/y2 shift counts every
-                        // marker met so far, including its own.
+                        // FLAG already sums the marker heights above this marker, so it becomes
+                        // the Topy2/y2 shift of this row and the rows after it.
                         preInterval = Convert.ToSingle(dr["FLAG"].ToString().Trim());
-                        totalInterval += preInterval;
+                        totalInterval = preInterval;
                      }
                      else
                      {
@@ -548,6 +548,7 @@ namespace MelmeNo
                          ps2 = new PointF(base.Width * 3 / 4, TopDepthPoit - 20);
                          ps3 = new PointF(base.Width - 1, TopDepthPoit);
                          g.DrawBezier(pen, ps, ps1, ps2, ps3);
+                         pen.Dispose();
                      }
                  } //end foeach
              }
@@ -635,7 +636,7 @@ namespace MelmeNo
 
             #region 断道处理
             DataTable dt = DrawTable();
-            // Declared outside the loop so the marker offset keeps growing across every row.
+            // Declared outside the loop so the latest marker offset carries to the rows after it.
             float totalInterval = 0; 
             if (!ContinueDrawed)
             {
@@ -657,7 +658,7 @@ namespace MelmeNo
                     if (flag != null && flag != "")
                     {
                         preInterval = Convert.ToSingle(dr["FLAG"].ToString().Trim());
-                        totalInterval += preInterval;
+                        totalInterval = preInterval;
                     }
                     else
                     {
@@ -727,6 +728,7 @@ namespace MelmeNo
                         ps2 = new PointF(base.Width * 3 / 4, TopDepthPoit - 20);
                         ps3 = new PointF(base.Width - 1, TopDepthPoit);
                         g.DrawBezier(Newpen, ps, ps1, ps2, ps3);
+                        Newpen.Dispose();
                     }
                 } //end foeach
             }
@@ -767,6 +769,7 @@ namespace MelmeNo
                 #endregion //end 画不断道的情况
 
             }
+            pen.Dispose();
         }
         #region 道属性相关函数
         /// <summary>
@@ -801,8 +804,9 @@ namespace MelmeNo
             try
             {
                 // Parses an XML string of DataString/DataRecord elements, each with
-                // IndexFiledValue and ValueFieldValue, into a fresh two-column double table. The
-                // existing TrackData is replaced even when parsing later fails.
+                // IndexFiledValue (one depth per IndexField name, comma-separated) and
+                // ValueFieldValue (the text), into a fresh table of double depth columns and a text
+                // column. The existing TrackData is replaced even when parsing later fails.
                 if (!(DataStr.Equals(string.Empty) && DataStr != null))
                 {
                     //创建字符串解析对象
@@ -820,10 +824,13 @@ namespace MelmeNo
                     //初始化数据表
                     base.TrackData = new DataTable("DataString");
                     //动态添加数据表字段
-                    base.TrackData.Columns.Add(strIndexField);
-                    base.TrackData.Columns[strIndexField].DataType = System.Type.GetType("System.Double");
+                    string[] strIndexFields = strIndexField.Split(',');
+                    foreach (string indexField in strIndexFields)
+                    {
+                        base.TrackData.Columns.Add(indexField.Trim());
+                        base.TrackData.Columns[indexField.Trim()].DataType = System.Type.GetType("System.Double");
+                    }
                     base.TrackData.Columns.Add(strValueField);
-                    base.TrackData.Columns[strValueField].DataType = System.Type.GetType("System.Double");
                     if (reader.NodeType == XmlNodeType.XmlDeclaration)
                         reader.ReadStartElement();
                     if (reader.Name.ToString() == "DataString")
@@ -843,10 +850,13 @@ namespace MelmeNo
                             }
                             DataRow newRow = base.TrackData.NewRow();
                             newRow.BeginEdit();
-                            double dataTable_0_0 = Convert.ToDouble(dataTable_0);
-                            newRow[strIndexField] = dataTable_0_0;
-                            double dataTable_1_0 = Convert.ToDouble(dataTable_1);
-                            newRow[strValueField] = dataTable_1_0;
+                            string[] dataTable_0s = dataTable_0.Split(',');
+                            for (int k = 0; k < strIndexFields.Length; k++)
+                            {
+                                double dataTable_0_0 = Convert.ToDouble(dataTable_0s[k]);
+                                newRow[strIndexFields[k].Trim()] = dataTable_0_0;
+                            }
+                            newRow[strValueField] = dataTable_1;
 
                             newRow.EndEdit();
                             base.TrackData.Rows.Add(newRow);
@@ -992,6 +1002,7 @@ namespace MelmeNo
                 EditData = f.EditData;
                 Invalidate();
             }
+            f.Dispose();
         }
 
         public override void EventError_Report(string parErrorType, string parErrorDescription)

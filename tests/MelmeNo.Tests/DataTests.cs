@@ -35,14 +35,12 @@ namespace MelmeNo.Tests
         public void LoadDataFillsTrackDataFromDataString()
         {
             TextTrack track = Tracks.Create(TextTrack.MemoShowStyle.Point);
-            track.IndexField = "DEPTH";
-            track.Fields = "VALUE";
-            string data = "<DataString><DataRecord><IndexFiledValue>1000.5</IndexFiledValue><ValueFieldValue>3</ValueFieldValue></DataRecord>"
-                + "<DataRecord><IndexFiledValue>1001</IndexFiledValue><ValueFieldValue>4.25</ValueFieldValue></DataRecord></DataString>";
+            string data = "<DataString><DataRecord><IndexFiledValue>1000.5,1008</IndexFiledValue><ValueFieldValue>砂岩</ValueFieldValue></DataRecord>"
+                + "<DataRecord><IndexFiledValue>1010,1018</IndexFiledValue><ValueFieldValue>泥岩</ValueFieldValue></DataRecord></DataString>";
             Assert.True(track.LoadData(data));
             Assert.Equal(2, track.TrackData.Rows.Count);
-            Assert.Equal(new object[] { 1000.5, 3.0 }, track.TrackData.Rows[0].ItemArray);
-            Assert.Equal(new object[] { 1001.0, 4.25 }, track.TrackData.Rows[1].ItemArray);
+            Assert.Equal(new object[] { 1000.5, 1008.0, "砂岩" }, track.TrackData.Rows[0].ItemArray);
+            Assert.Equal(new object[] { 1010.0, 1018.0, "泥岩" }, track.TrackData.Rows[1].ItemArray);
             Assert.False(track.LoadData(string.Empty));
         }
 
@@ -62,11 +60,9 @@ namespace MelmeNo.Tests
         public void LoadDataFromClipboardLoadsClipboardText()
         {
             TextTrack track = Tracks.Create(TextTrack.MemoShowStyle.Point);
-            track.IndexField = "DEPTH";
-            track.Fields = "VALUE";
-            Clipboard.SetText("<DataString><DataRecord><IndexFiledValue>1000</IndexFiledValue><ValueFieldValue>3</ValueFieldValue></DataRecord></DataString>");
+            Clipboard.SetText("<DataString><DataRecord><IndexFiledValue>1000,1008</IndexFiledValue><ValueFieldValue>砂岩</ValueFieldValue></DataRecord></DataString>");
             track.LoadDataFromClipboard();
-            Assert.Equal(new object[] { 1000.0, 3.0 }, track.TrackData.Rows[0].ItemArray);
+            Assert.Equal(new object[] { 1000.0, 1008.0, "砂岩" }, track.TrackData.Rows[0].ItemArray);
         }
 
         [Fact]

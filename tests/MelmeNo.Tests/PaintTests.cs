@@ -97,6 +97,14 @@ namespace MelmeNo.Tests
             int y = Tracks.Row(track, 1025);
             Assert.True(Tracks.Count(bmp, new Rectangle(0, y - 3, 4, 7), Tracks.IsRed) > 0);
             Assert.Equal(0, Tracks.Count(bmp, new Rectangle(0, 0, 4, Tracks.Row(track, 1020)), Tracks.IsRed));
+
+            //三个断点（GAP 8、16、24，标识0、1、2）：第三个断点后的文字与其断线同移2米
+            track.TrackData = Tracks.Table("TextData", 3, 1001.0, 1008.0, "A", 1021.0, 1028.0, "B", 1041.0, 1048.0, "C", 1058.0, 1060.0, "D");
+            track.LoadBreakData(Tracks.Table("BreakData", 2, 1000.0, 1002.0, 1020.0, 1022.0, 1040.0, 1042.0, 1060.0, 1062.0));
+            bmp = Tracks.PaintBody(track);
+            Assert.True(Tracks.Count(bmp, new Rectangle(0, Tracks.Row(track, 1047 - 16 + 2) - 3, 4, 7), Tracks.IsRed) > 0);
+            Assert.True(Tracks.IsDark(bmp.GetPixel(bmp.Width - 3, Tracks.Row(track, 1058 - 24 + 2))));
+            Assert.True(Tracks.IsDark(bmp.GetPixel(bmp.Width - 3, Tracks.Row(track, 1060 - 24 + 2))));
         }
 
         [Fact]
