@@ -827,8 +827,8 @@ namespace MelmeNo
                     string[] strIndexFields = strIndexField.Split(',');
                     foreach (string indexField in strIndexFields)
                     {
-                        base.TrackData.Columns.Add(indexField.Trim());
-                        base.TrackData.Columns[indexField.Trim()].DataType = System.Type.GetType("System.Double");
+                        base.TrackData.Columns.Add(indexField);
+                        base.TrackData.Columns[indexField].DataType = System.Type.GetType("System.Double");
                     }
                     base.TrackData.Columns.Add(strValueField);
                     if (reader.NodeType == XmlNodeType.XmlDeclaration)
@@ -854,7 +854,7 @@ namespace MelmeNo
                             for (int k = 0; k < strIndexFields.Length; k++)
                             {
                                 double dataTable_0_0 = Convert.ToDouble(dataTable_0s[k]);
-                                newRow[strIndexFields[k].Trim()] = dataTable_0_0;
+                                newRow[strIndexFields[k]] = dataTable_0_0;
                             }
                             newRow[strValueField] = dataTable_1;
 
