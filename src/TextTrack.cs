@@ -842,21 +842,20 @@ namespace MelmeNo
                         {
                             reader.ReadStartElement();
 
-                            string dataTable_0 = reader.ReadElementString("IndexFiledValue");
-                            string dataTable_1 = reader.ReadElementString("ValueFieldValue");
+                            string indexValue = reader.ReadElementString("IndexFiledValue");
+                            string textValue = reader.ReadElementString("ValueFieldValue");
                             if (reader.NodeType == XmlNodeType.EndElement)
                             {
                                 reader.ReadEndElement();
                             }
                             DataRow newRow = base.TrackData.NewRow();
                             newRow.BeginEdit();
-                            string[] dataTable_0s = dataTable_0.Split(',');
+                            string[] indexValues = indexValue.Split(',');
                             for (int k = 0; k < strIndexFields.Length; k++)
                             {
-                                double dataTable_0_0 = Convert.ToDouble(dataTable_0s[k]);
-                                newRow[strIndexFields[k]] = dataTable_0_0;
+                                newRow[strIndexFields[k]] = Convert.ToDouble(indexValues[k]);
                             }
-                            newRow[strValueField] = dataTable_1;
+                            newRow[strValueField] = textValue;
 
                             newRow.EndEdit();
                             base.TrackData.Rows.Add(newRow);
