@@ -411,7 +411,6 @@ namespace MelmeNo
              int TopDepthPoit = 0;
              int BottomDepthPoint = 0;
              int Topy2 = 0;
-             int y2 = 0;
              string strText = "";
 
              string selectStr = this.IndexField.ToString();
@@ -422,7 +421,6 @@ namespace MelmeNo
              float tempTopDepth;
              float tempbottomDepth1;
              float tempTopy2;
-             float tempy2;
              Brush brush = this.TrackBrush;
              Font font = this.TrackFont;
              int textSizeInPoint=font.Height;           //文字行高（像素）
@@ -481,7 +479,7 @@ namespace MelmeNo
                      if (flag != null && flag != "")
                      {
                         // FLAG already sums the marker heights above this marker, so it becomes
-                        // the Topy2/y2 shift of this row and the rows after it.
+                        // the Topy2 shift of this row and the rows after it.
                         preInterval = Convert.ToSingle(dr["FLAG"].ToString().Trim());
                         totalInterval = preInterval;
                      }
@@ -489,15 +487,10 @@ namespace MelmeNo
                      {
                         preInterval = -1;
                      }
-                     string strSwap = dr[strDepth[0].ToString()].ToString();
                      // Subtracting the cumulative GAP moves data below compressed gaps upward so
                      // that they close.
                      topDepth = float.Parse(dr[strDepth[0].ToString()].ToString()) - gap;
                      bottomDepth1 = float.Parse(dr[strDepth[1].ToString()].ToString()) - gap;
-                     double doubletopDepth = 0;
-                     double bottomDepth2 = 0;
-                     doubletopDepth = TopDepth - gap;
-                     bottomDepth2 = bottomDepth - gap;
                      // These positions use only this row's FLAG. They are meaningful only for
                      // marker rows (FLAG ≥ 0), where they place the two break curves.
                      tempTopDepth = (float)(topDepth - base.TrackBody.TopDepth+preInterval);
@@ -505,12 +498,10 @@ namespace MelmeNo
                      // Rows with no shift sit above every break and need no marker offset.
                      if (gap > 0)
                      {
-                         tempy2 = (float)(bottomDepth1 - base.TrackBody.TopDepth + totalInterval);
                          tempTopy2 = (float)(topDepth - base.TrackBody.TopDepth + totalInterval);
                      }
                      else
                      {
-                         tempy2 = (float)(bottomDepth1 - base.TrackBody.TopDepth);
                          tempTopy2 = (float)(topDepth - base.TrackBody.TopDepth);
                      }
 
@@ -520,7 +511,6 @@ namespace MelmeNo
                      BottomDepthPoint = (int)PublicFunction.MM2Pixel(tempTopDepth * 1000 / base.TrackScale, "V");
                      TopDepthPoit = (int)PublicFunction.MM2Pixel(tempbottomDepth1 * 1000 / base.TrackScale, "V");
                      Topy2 = (int)PublicFunction.MM2Pixel(tempTopy2 * 1000 / base.TrackScale, "V");
-                     y2 = (int)PublicFunction.MM2Pixel(tempy2 * 1000 / base.TrackScale, "V");
                      // Column index 2 is taken as the label text, which assumes TrackData's third
                      // column is the text field.
                      strText = dr[2].ToString();
@@ -664,13 +654,8 @@ namespace MelmeNo
                     {
                         preInterval = -1;
                     }
-                    string strSwap = dr[strDepth[0].ToString()].ToString();
                     topDepth = float.Parse(dr[strDepth[0].ToString()].ToString()) - gap;
                     bottomDepth1 = float.Parse(dr[strDepth[1].ToString()].ToString()) - gap;
-                    double doubletopDepth = 0;
-                    double bottomDepth2 = 0;
-                    doubletopDepth = TopDepth - gap;
-                    bottomDepth2 = bottomDepth - gap;
                     tempTopDepth = (float)(topDepth - base.TrackBody.TopDepth + preInterval);     //真实上深
                     tempbottomDepth1 = (float)(bottomDepth1 - base.TrackBody.TopDepth + preInterval);
                     if (gap > 0)
@@ -913,8 +898,6 @@ namespace MelmeNo
                 str = base.ToolTipFields.Split(',');
             }
 
-            // The base result is never used; only the text built here is returned.
-            string returnStr = base.GetTipFromDepth(Depth);
             //存储返回提示信息的字符
             StringBuilder strBuilder = new StringBuilder(Caption + ":\n");
             //判断是否有匹配的深度
@@ -1050,8 +1033,7 @@ namespace MelmeNo
                         else if (pInfo.PropertyType == typeof(Brush))
                         {
                             Color color = Color.FromArgb(Convert.ToInt32(PropertyValue));
-                            Brush b = new SolidBrush(color);
-                            o = b;
+                            o = new SolidBrush(color);
                         }
                         else if (PropertyName.ToString() == "TextMemoShowStyle")
                         {
@@ -1148,7 +1130,7 @@ namespace MelmeNo
                     // Rows above the track top are dropped entirely, not clipped.
                     if (currentDepth >= base.TrackBody.TopDepth)      //记录来源表格的深度大于测道深度时，进行处理
                     {
-                        float breakStart = 0, breakEnd = 0, tempGap = 0, breakEnd1 = 0;
+                        float breakStart = 0, breakEnd = 0, tempGap = 0;
                         string strValue = this.TrackData.Rows[j][this.Fields].ToString();
                         DataRow dr = dt.NewRow();
                         // Every break is tested against every data row, so a row can be added once
@@ -1160,16 +1142,6 @@ namespace MelmeNo
                             breakEnd = Convert.ToSingle(breaks.Rows[i][1]);
                             if (breakStart >= base.TrackBody.TopDepth)       // 当断点深度大于测道深度时，进行处理
                             {
-                                if (i < breaks.Rows.Count - 1)
-                                {
-                                    breakEnd1 = Convert.ToSingle(breaks.Rows[i + 1][0]);   //读取下一个断点
-                                }
-                                else
-                                {
-                                    // On the last break there is no next start, so breakEnd1 falls
-                                    // back to this break's own start.
-                                    breakEnd1 = Convert.ToSingle(breaks.Rows[i][0]); ;
-                                }
                                 tempGap = Convert.ToSingle(breaks.Rows[i][2].ToString());     //读取gap值
                                 // The interval ends above this break. Before the first break no
                                 // shift applies. Later ones are kept only when they lie below the
@@ -1276,11 +1248,9 @@ namespace MelmeNo
                 if (dt.Rows.Count > 0)
                 {
                 string OutBreak = dt.Rows[0]["GAP"].ToString();
-                DataTable dt1 = dt;
-             DataRow newRow = dt1.NewRow();
+             DataRow newRow = dt.NewRow();
              if (OutBreak != null && OutBreak != "")
              {
-                 newRow = dt.NewRow();
                  newRow.BeginEdit();
                  // The depths are truncated to int, so the inserted marker may not touch the first
                  // row exactly when depths are fractional.
