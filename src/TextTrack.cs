@@ -423,7 +423,7 @@ namespace MelmeNo
              float tempTopy2;
              Brush brush = this.TrackBrush;
              Font font = this.TrackFont;
-             int textSizeInPoint=font.Height;           //文字行高（像素）
+             int textHeight=font.Height;           //文字行高（像素）
              StringFormat format = new StringFormat();
              switch (this.TextHorizontalAlignment)
              {
@@ -507,9 +507,8 @@ namespace MelmeNo
 
                      // Depth offsets in metres ×1000 / TrackScale give millimetres on paper, which
                      // MM2Pixel turns into vertical pixels. Example: 2 m at scale 200 gives 10 mm.
-                     // The names are swapped: BottomDepthPoint holds the top.
-                     BottomDepthPoint = (int)PublicFunction.MM2Pixel(tempTopDepth * 1000 / base.TrackScale, "V");
-                     TopDepthPoit = (int)PublicFunction.MM2Pixel(tempbottomDepth1 * 1000 / base.TrackScale, "V");
+                     TopDepthPoit = (int)PublicFunction.MM2Pixel(tempTopDepth * 1000 / base.TrackScale, "V");
+                     BottomDepthPoint = (int)PublicFunction.MM2Pixel(tempbottomDepth1 * 1000 / base.TrackScale, "V");
                      Topy2 = (int)PublicFunction.MM2Pixel(tempTopy2 * 1000 / base.TrackScale, "V");
                      // Column index 2 is taken as the label text, which assumes TrackData's third
                      // column is the text field.
@@ -519,7 +518,7 @@ namespace MelmeNo
                      {
                          // In point mode the text box sits just above the top depth, one line of
                          // the font high.
-                         Rectangle rect = new Rectangle(0, Topy2 - textSizeInPoint, base.TrackBody.Width, textSizeInPoint);
+                         Rectangle rect = new Rectangle(0, Topy2 - textHeight, base.TrackBody.Width, textHeight);
                          g.DrawString(strText, font, brush, rect, format);  //写文字
                      }
      #endregion 绘制文字  
@@ -560,7 +559,7 @@ namespace MelmeNo
                          {
                              tempTopDepth = (float)(Convert.ToDouble(dr1[strDepth[0].ToString()]) - this.TrackBody.TopDepth) * 1000;
                              TopDepthPoit = (int)PublicFunction.MM2Pixel(tempTopDepth / this.TrackScale, "V");
-                             Rectangle rect = new Rectangle(0, TopDepthPoit - textSizeInPoint, this.TrackBody.Width, textSizeInPoint);
+                             Rectangle rect = new Rectangle(0, TopDepthPoit - textHeight, this.TrackBody.Width, textHeight);
                              strText = dr1[2].ToString();
                              g.DrawString(strText, font, brush, rect, format);           //写文字
                          }
@@ -669,8 +668,8 @@ namespace MelmeNo
                         tempy2 = (float)(bottomDepth1 - base.TrackBody.TopDepth);
                     }
 
-                    BottomDepthPoint = (int)PublicFunction.MM2Pixel(tempTopDepth * 1000 / base.TrackScale, "V");
-                    TopDepthPoit = (int)PublicFunction.MM2Pixel(tempbottomDepth1 * 1000 / base.TrackScale, "V");
+                    TopDepthPoit = (int)PublicFunction.MM2Pixel(tempTopDepth * 1000 / base.TrackScale, "V");
+                    BottomDepthPoint = (int)PublicFunction.MM2Pixel(tempbottomDepth1 * 1000 / base.TrackScale, "V");
                     Topy2 = (int)PublicFunction.MM2Pixel(tempTopy2 * 1000 / base.TrackScale, "V");
                     y2 = (int)PublicFunction.MM2Pixel(tempy2 * 1000 / base.TrackScale, "V");
                     strText = dr[2].ToString();
