@@ -6,7 +6,6 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Data;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using QUARODEXPublic;
 
@@ -45,7 +44,7 @@ namespace MelmeNo
             }
         }
 
-        private float _MinValue = (float)0;
+        private float _MinValue = 0;
         public float MinValue
         {
             get
@@ -60,7 +59,7 @@ namespace MelmeNo
             }
         }
 
-        private float _MaxValue = (float)100;
+        private float _MaxValue = 100;
         public float MaxValue
         {
             get
@@ -1036,15 +1035,15 @@ namespace MelmeNo
                         }
                         else if (PropertyName.ToString() == "TextMemoShowStyle")
                         {
-                            o = (MemoShowStyle)Enum.Parse(typeof(MemoShowStyle), PropertyValue.ToString(), false);
+                            o = Enum.Parse(typeof(MemoShowStyle), PropertyValue.ToString(), false);
                         }
                         else if (PropertyName.ToString() == "TextHorizontalAlignment")
                         {
-                            o = (AlignMent)Enum.Parse(typeof(AlignMent), PropertyValue.ToString(), false);
+                            o = Enum.Parse(typeof(AlignMent), PropertyValue.ToString(), false);
                         }
                         else if (PropertyName.ToString() == "TextVerticalAlignment")
                         {
-                            o = (VerticalAlignMent)Enum.Parse(typeof(VerticalAlignMent), PropertyValue.ToString(), false);
+                            o = Enum.Parse(typeof(VerticalAlignMent), PropertyValue.ToString(), false);
                         }
                         else
                         {
