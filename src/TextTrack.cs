@@ -1246,9 +1246,9 @@ namespace MelmeNo
                 if (dt.Rows.Count > 0)
                 {
                 string OutBreak = dt.Rows[0]["GAP"].ToString();
-             DataRow newRow = dt.NewRow();
              if (OutBreak != null && OutBreak != "")
              {
+                 DataRow newRow = dt.NewRow();
                  newRow.BeginEdit();
                  // The depths are truncated to int, so the inserted marker may not touch the first
                  // row exactly when depths are fractional.
